@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class TrafficCars : MonoBehaviour {
+
+	// Use this for initialization
+    public GameObject playeCar;
+    public int speed = 30;
+    private int InitialSpeed;
+
+	void Start () {
+
+        InitialSpeed = speed;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        transform.Translate(0, 0, Time.deltaTime * speed);
+	}
+
+    void PlayerDistanceCheck()
+    {
+        // After a player hit, speed climbs by 1 each second until it equals the starting speed
+        // again, then the repeat stops.
+        if (speed == 0 || speed != InitialSpeed)
+        {
+            speed = speed + 1;
+        }
+        else
+        {
+            CancelInvoke("PlayerDistanceCheck");
+        }
+
+    }
+    void OnCollisionEnter(Collision col)
+    {
+        if (col.transform.gameObject.tag == "Enemy")
+        {
+            TrafficRePosition();
+
+        }
+        if (col.transform.gameObject.tag == "Player")
+        {
+            // Pushes back against current motion, 500 times the velocity.
+            Vector3 force = -rigidbody.velocity * 500;
+            rigidbody.AddForce(force);
+            InvokeRepeating("PlayerDistanceCheck", 0, 1);
+        }
+    }
+
+    void TrafficRePosition()
+    {
+        // Steers toward the other lane: x of 12 or more heads to 6, otherwise to 12. The Lerp
+        // fraction is deltaTime × speed, e.g. 0.016 × 30 ≈ 0.48, about halfway per call.
+        if (transform.localPosition.x >= 12)
+        {
+            transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(6, transform.localPosition.y, transform.localPosition.z), Time.deltaTime * speed);
+        }
+        else
+        {
+            transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(12, transform.localPosition.y, transform.localPosition.z), Time.deltaTime * speed);
+        }
+    }
+}
