@@ -13,8 +13,7 @@ public static class Program
 {
     public static void Main()
     {
-        Register();
-        Engine.Load("MainScene");
+        Start();
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -23,10 +22,15 @@ public static class Program
         }
     }
 
-    public static void Register()
+    /// <summary>
+    /// Registers the scenes, loads the menu and runs its first frame.
+    /// </summary>
+    public static void Start()
     {
         Engine.AddScene(0, "MainScene", MainScene.Setup);
         Engine.AddScene(1, "GamePlay", GamePlay.Setup);
+        Engine.Load("MainScene");
+        Engine.Frame(1 / 60f);
     }
 
     public static void Run(string line)
@@ -53,6 +57,9 @@ public static class Program
                 break;
             case "quit":
                 Engine.Broadcast("OnApplicationQuit");
+                break;
+            case "push":
+                PushNotification.Deliver(string.Join(" ", words.Skip(1)));
                 break;
             case "show":
                 Show(Find(words[1]));

@@ -292,7 +292,7 @@ public class InGame : MonoBehaviour
     /// Does nothing when no GoogleAnalyticsV3 is in the scene. The event value is the selected
     /// level.
     /// </summary>
-    public void AnalyticsShow(string val)
+    public static void AnalyticsShow(string val)
     {
 
         GoogleAnalyticsV3 googleAnalytics = FindObjectOfType<GoogleAnalyticsV3>();

@@ -352,7 +352,7 @@ public class LevelManager : MonoBehaviour
             {
                 PlayerPrefs.SetString("Gun_" + index, "UnLocked");
                 PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - GunCost[index]);
-                InGame.Instance.AnalyticsShow("Gun_Buyed");
+                InGame.AnalyticsShow("Gun_Buyed");
             }
             else
             {

@@ -29,7 +29,7 @@ public class NotificationManager : MonoBehaviour
     void Start()
     {
         currentDate = System.DateTime.Now;
-        temp = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
+        temp = Convert.ToInt64(PlayerPrefs.GetString("sysString", "0"));
         DateTime oldDate = DateTime.FromBinary(temp);
 
         print("oldDate: " + oldDate);
@@ -65,7 +65,7 @@ public class NotificationManager : MonoBehaviour
             {
                 PlayerPrefs.SetString("NotifyGift", "NO");
             }
-            LocalNotification.CancelNotification(1);
+            LocalNotification.CancelNotification(2);
         }
     }
 

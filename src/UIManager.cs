@@ -106,6 +106,7 @@ public class UIManager : MonoBehaviour
 
 
         GoogleMobileAdsImplement.Instance.ShowBanner();
+        PushNotification.Init(HandleNotification);
 
 
     }

@@ -27,6 +27,7 @@ public class MenuTests
         Assert.Equal("2000", Get<Text>("ScoreBar").text);
         Assert.Equal("0", Get<Text>("HealthText").text);
         Assert.True(Get<AudioSource>("MainMenuMusic").isPlaying);
+        Assert.DoesNotContain("Exception", Log.ToString());
     }
 
     [Fact]
@@ -87,8 +88,14 @@ public class MenuTests
     }
 
     [Fact]
-    public void GunsSwitchWithinBoundsAndTooFewCoinsWarn()
+    public void GunsSwitchWithinBoundsAndBuyOnAFreshStart()
     {
+        Do("click \"UI Root\" BuyGun");
+        Assert.Equal(1500, PlayerPrefs.GetInt("TotalCoins"));
+        Assert.Equal("UnLocked", PlayerPrefs.GetString("Gun_0"));
+        Assert.Equal("Gun_Buyed", Get<GoogleAnalyticsV3>("GoogleAnalytics").events.Single().action);
+        Assert.False(Engine.Find("BuyButton").activeSelf);
+        Assert.True(Get<Button>("PlayButton").interactable);
         Do("click \"UI Root\" BackGun");
         Assert.True(Engine.Find("Gun1").activeSelf);
         Do("click \"UI Root\" NextGun", "click \"UI Root\" NextGun");
@@ -98,6 +105,7 @@ public class MenuTests
         Do("click \"UI Root\" BuyGun");
         Assert.True(Shows("Warning"));
         Assert.Equal(1000, PlayerPrefs.GetInt("TotalCoins"));
+        Assert.DoesNotContain("Exception", Log.ToString());
     }
 
     [Fact]

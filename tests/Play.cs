@@ -21,9 +21,7 @@ static class Play
         LocalNotification.pending.Clear();
         GoogleMobileAdsImplement.Instance.requests.Clear();
         Console.SetError(Log = new StringWriter());
-        Program.Register();
-        Engine.Load("MainScene");
-        Engine.Frame(1 / 60f);
+        Program.Start();
     }
 
     public static void Do(params string[] commands)
