@@ -18,11 +18,15 @@ static class Build
         return Make(name, parent, active).AddComponent<T>();
     }
 
-    public static T Box<T>(string name, GameObject parent, Vector3 position, Vector3 size, string tag = "Untagged") where T : Component, new()
+    /// <summary>
+    /// An object with a box collider of that size, at that place under its parent.
+    /// </summary>
+    public static BoxCollider Box(string name, GameObject parent, Vector3 position, Vector3 size, string tag = "Untagged")
     {
         GameObject go = Make(name, parent, true, tag);
         go.transform.localPosition = position;
-        go.AddComponent<BoxCollider>().size = size;
-        return go.AddComponent<T>();
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.size = size;
+        return box;
     }
 }

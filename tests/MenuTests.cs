@@ -145,6 +145,6 @@ public class MenuTests
         Assert.Contains("HideBanner", GoogleMobileAdsImplement.Instance.requests);
         Engine.Frame(1 / 60f);
         Assert.Equal(1, Application.loadedLevel);
-        Assert.Null(Engine.Find("UI Root"));
+        Assert.Null(Engine.Find("MainMenu"));
     }
 }

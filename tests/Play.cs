@@ -24,6 +24,39 @@ static class Play
         Program.Start();
     }
 
+    /// <summary>
+    /// Plays level n from the menu, up to its first frame.
+    /// </summary>
+    public static void Level(int n)
+    {
+        Start();
+        PlayerPrefs.SetInt("LevelCompleted", n);
+        Do("click \"UI Root\" LevelLoad " + n, "click \"UI Root\" OnLevelPlay", "run 0.05");
+    }
+
+    /// <summary>
+    /// Runs while steering the player car in line with the car, as a player holding the stick would,
+    /// for that long or until the car is shot down.
+    /// </summary>
+    public static void Steer(GameObject car, float seconds, bool untilDown = false)
+    {
+        for (int frame = (int)(seconds * 60); frame > 0 && !(untilDown && car.tag == "Untagged"); frame--)
+        {
+            Engine.SetAxis("Horizontal", Math.Clamp(Engine.Find("PlayerCar").transform.position.x - car.transform.position.x, -1, 1));
+            Engine.Frame(1 / 60f);
+        }
+    }
+
+    /// <summary>
+    /// Holds Fire, steering in line with the car, until the car is shot down.
+    /// </summary>
+    public static void Kill(GameObject car)
+    {
+        Do("click \"UI Root\" OnPressedState");
+        Steer(car, 15, true);
+        Do("click \"UI Root\" OnReleaseState");
+    }
+
     public static void Do(params string[] commands)
     {
         foreach (string command in commands) Program.Run(command);
