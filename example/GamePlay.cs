@@ -5,7 +5,8 @@ using static Build;
 /// <summary>
 /// Scene 1, a level, as a designer sets it up: the level tables, the player car facing -z with the
 /// camera's two targets on it, the HUD and popups under "UI Root" (placed far above the road), the
-/// road tiles, pickups, a traffic car, the start marker behind the player, and the enemy prefabs.
+/// road tiles laid toward -z, pickups and a traffic car ahead of the player, the start marker behind
+/// it, and the enemy prefabs.
 /// Cars stand at y -14.59 in 2-high boxes; the tiles and pickups lie flat below that height, so that
 /// shots and the cars' rays pass over them. Art is blank.
 /// </summary>
@@ -90,10 +91,10 @@ public static class GamePlay
         starter.CameraReference = camera;
 
         PathGenerator path = Make("PathGenerator", tag: "PathGenerator").AddComponent<PathGenerator>();
-        path.sizeOfEachTile = 50;
+        path.sizeOfEachTile = -50;
         path.tiles = Enumerable.Range(1, 4).Select(index =>
         {
-            BoxCollider tile = Box("Tile" + index, null, new Vector3(9, -15.5f, 50 * index - 75), new Vector3(20, 0.2f, 50), "Tiles");
+            BoxCollider tile = Box("Tile" + index, null, new Vector3(9, -15.5f, 75 - 50 * index), new Vector3(20, 0.2f, 50), "Tiles");
             tile.isTrigger = true;
             tile.gameObject.AddComponent<TileIndex>().thisTileIndex = index;
             return tile.gameObject;
@@ -103,11 +104,12 @@ public static class GamePlay
         pickups.total_Pickups = new[] { 6, 12 }.Select(x =>
         {
             GameObject holder = Make("Pickup" + x, pickups.gameObject);
-            Box("Cube", holder, new Vector3(x, -15.45f, 40), new Vector3(1, 0.3f, 1), "PickUps").isTrigger = true;
+            Box("Cube", holder, new Vector3(x, -15.45f, -60), new Vector3(1, 0.3f, 1), "PickUps").isTrigger = true;
             return holder;
         }).ToArray();
 
-        GameObject traffic = Box("TrafficCar", null, new Vector3(12, CarY, 20), new Vector3(2.5f, 2, 5)).gameObject;
+        GameObject traffic = Box("TrafficCar", null, new Vector3(12, CarY, -200), new Vector3(2.5f, 2, 5)).gameObject;
+        traffic.transform.localEulerAngles = new Vector3(0, 180, 0);
         traffic.AddComponent<Rigidbody>();
         traffic.AddComponent<TrafficCars>().playeCar = player;
 

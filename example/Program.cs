@@ -99,7 +99,8 @@ public static class Program
     }
 
     /// <summary>
-    /// What a player sees of an object: whether it shows, where, and its widgets' values.
+    /// What a player sees of an object: whether it shows, where, its widgets' values, whether its
+    /// sound plays and whether its collider is on.
     /// </summary>
     static void Show(GameObject target)
     {
@@ -115,6 +116,8 @@ public static class Program
                 UISprite sprite => "sprite " + sprite.spriteName,
                 Button button => "button " + (button.interactable ? "interactable" : "not interactable"),
                 Image image => "image " + image.color + " fill " + image.fillAmount.ToString(CultureInfo.InvariantCulture),
+                AudioSource sound => "sound " + (sound.isPlaying ? "playing" : "stopped"),
+                BoxCollider box => "collider " + (box.enabled ? "on" : "off"),
                 _ => null
             };
             if (value != null) Console.WriteLine("  " + value);

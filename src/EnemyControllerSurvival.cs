@@ -188,7 +188,6 @@ public class EnemyControllerSurvival : MonoBehaviour
 					ingame.EnemyTypeD = ingame.EnemyTypeD - 1;
 					Debug.Log("Enemy A Remainning D =" + ingame.EnemyTypeD);
 				}
-				Explosion_Initialize();
 				speed = 0;
 			}
 

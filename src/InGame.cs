@@ -279,7 +279,7 @@ public class InGame : MonoBehaviour
 
         // Progress grows only when playing the furthest level or beyond. Completed 3 at level 3
         // becomes 4; replaying level 2 leaves it at 3.
-        if (PlayerPrefs.GetInt("LevelCompleted") >= PlayerPrefs.GetInt("CurrentLevel"))
+        if (PlayerPrefs.GetInt("LevelCompleted") <= PlayerPrefs.GetInt("CurrentLevel"))
             PlayerPrefs.SetInt("LevelCompleted", (PlayerPrefs.GetInt("LevelCompleted") + 1));
 
         AnalyticsShow("Game_Win");

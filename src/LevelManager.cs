@@ -232,6 +232,7 @@ public class LevelManager : MonoBehaviour
         }
         else
         {
+            UIManager.Instance.popups = UIManager.PopUps.Warning;
             UIManager.Instance.showWarning();
         }
 

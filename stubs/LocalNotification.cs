@@ -18,5 +18,9 @@ public static class LocalNotification
         Debug.Log("Notification " + id + " in " + delay + " s: " + title + " " + message);
     }
 
-    public static void CancelNotification(int id) { pending.Remove(id); }
+    public static void CancelNotification(int id)
+    {
+        pending.Remove(id);
+        Debug.Log("Notification " + id + " cancelled");
+    }
 }

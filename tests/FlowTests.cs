@@ -50,7 +50,7 @@ public class FlowTests
         GameObject traffic = Engine.Find("TrafficCar");
         float z = traffic.transform.position.z;
         Do("run 1");
-        Assert.Equal(z + 30, traffic.transform.position.z, 0);
+        Assert.Equal(z - 30, traffic.transform.position.z, 0);
 
         Get<EnemyManager>("GameManager").InitializeEnemyCar(0);
         Engine.Find("EnemyA(Clone)").transform.position = traffic.transform.position;

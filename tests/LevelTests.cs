@@ -128,6 +128,9 @@ public class LevelTests
         Assert.Equal(1, Hud.totalTargetAttacking);
         GameObject next = GameObject.FindWithTag("EnemyFiring");
         Assert.Equal(car.transform.position.x > 8 ? 4 : 13, next.transform.position.x, 0);
+        Do("run 3.1");
+        Assert.True(car == null);
+        Assert.Null(Engine.Find("Explosion(Clone)"));
         Kill(next);
         Do("run 2.1");
         Assert.True(Shows("LevelClear"));
@@ -150,5 +153,12 @@ public class LevelTests
         Assert.Equal(1, PlayerPrefs.GetInt("first_Play"));
         Assert.Equal("Game_Win", Get<GoogleAnalyticsV3>("GoogleAnalytics").events.Last().action);
         Assert.True(Get<AudioSource>("WinSound").isPlaying);
+
+        Do("click LevelClear Next", "run 3.6");
+        Kill(GameObject.FindWithTag("Enemy"));
+        Kill(GameObject.FindWithTag("Enemy"));
+        Do("run 2.1");
+        Assert.True(Shows("LevelClear"));
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelCompleted"));
     }
 }

@@ -114,9 +114,15 @@ public class MenuTests
         Do("click \"UI Root\" SetUpdateForAim", "click \"UI Root\" SetUpdateForAim", "run 0.1");
         Assert.Equal(2000 - 100 - 200, PlayerPrefs.GetInt("TotalCoins"));
         Assert.Equal(0.5f, Get<Slider>("Aim").value);
+        PlayerPrefs.SetInt("TotalCoins", 200);
+        Do("click \"UI Root\" SetUpdateForAim");
+        Assert.Equal(200, PlayerPrefs.GetInt("TotalCoins"));
+        Assert.True(Shows("Warning"));
+        Do("click \"UI Root\" WarningButton No");
+        Assert.False(Shows("Warning"));
         PlayerPrefs.SetFloat("Gun_0_Strike", 4);
         Do("click \"UI Root\" SetUpdateForStrike");
-        Assert.Equal(1700, PlayerPrefs.GetInt("TotalCoins"));
+        Assert.Equal(200, PlayerPrefs.GetInt("TotalCoins"));
         Assert.True(Shows("Warning"));
     }
 

@@ -16,7 +16,7 @@ public class PlayerTests
         Do("run 3.6");
         GameObject pickup = Engine.Find("Pickup6");
         pickup.SetActive(true);
-        Place(6, 40);
+        Place(6, -60);
         Do("run 0.05");
         Assert.False(pickup.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("TotalNumberOfPickUps"));
@@ -74,19 +74,30 @@ public class PlayerTests
     }
 
     [Fact]
-    public void LeavingATileMovesItAheadByTheLoopAndIndexesWrap()
+    public void LeavingATileMovesItAheadByTheLoopSoDrivingAlwaysHasATileAhead()
     {
         Level(1);
-        foreach (float z in new[] { 3, 53, 103, 153 })
+        foreach (float z in new[] { -3, -53, -103, -153 })
         {
             Place(9, z);
             Do("run 0.05");
         }
-        Assert.Equal(new[] { 175f, 225, 275, 325 }, new[] { 1, 2, 3, 4 }.Select(tile => Engine.Find("Tile" + tile).transform.position.z));
+        Assert.Equal(new[] { -175f, -225, -275, -325 }, new[] { 1, 2, 3, 4 }.Select(tile => Engine.Find("Tile" + tile).transform.position.z));
         PathGenerator path = Get<PathGenerator>("PathGenerator");
         path.SetPathAccordingly();
-        Assert.Equal(375, Engine.Find("Tile1").transform.position.z);
+        Assert.Equal(-375, Engine.Find("Tile1").transform.position.z);
         Assert.Equal(2, path.currentTileIndex);
+
+        Level(1);
+        Engine.Find("Pickup12").SetActive(true);
+        Do("axis Horizontal -1", "run 0.3", "axis Horizontal 0", "axis Vertical 1");
+        for (int second = 0; second < 30; second++)
+        {
+            Do("run 1");
+            Assert.Contains(new[] { 1, 2, 3, 4 }, tile => Engine.Find("Tile" + tile).transform.position.z < Player.transform.position.z);
+        }
+        Assert.Equal(1, PlayerPrefs.GetInt("TotalNumberOfPickUps"));
+        Assert.True(Player.transform.position.z < Engine.Find("TrafficCar").transform.position.z);
     }
 
     [Fact]
