@@ -82,8 +82,8 @@ public class PlayerTests
             Place(9, z);
             Do("run 0.05");
         }
-        Assert.Equal(new[] { -175f, -225, -275, -325 }, new[] { 1, 2, 3, 4 }.Select(tile => Engine.Find("Tile" + tile).transform.position.z));
         PathGenerator path = Get<PathGenerator>("PathGenerator");
+        Assert.Equal(new[] { -175f, -225, -275, -325 }, path.tiles.Select(tile => tile.transform.position.z));
         path.SetPathAccordingly();
         Assert.Equal(-375, Engine.Find("Tile1").transform.position.z);
         Assert.Equal(2, path.currentTileIndex);
@@ -94,7 +94,7 @@ public class PlayerTests
         for (int second = 0; second < 30; second++)
         {
             Do("run 1");
-            Assert.Contains(new[] { 1, 2, 3, 4 }, tile => Engine.Find("Tile" + tile).transform.position.z < Player.transform.position.z);
+            Assert.Contains(Get<PathGenerator>("PathGenerator").tiles, tile => tile.transform.position.z < Player.transform.position.z);
         }
         Assert.Equal(1, PlayerPrefs.GetInt("TotalNumberOfPickUps"));
         Assert.True(Player.transform.position.z < Engine.Find("TrafficCar").transform.position.z);
