@@ -35,9 +35,8 @@ public class BaseUI : MonoBehaviour
     public void Next()
     {
         Time.timeScale = 1;
-        // Writes CurrentLevel back unchanged (a missing key becomes 0), then reloads the same
-        // scene.
-        PlayerPrefs.SetInt("CurrentLevel", PlayerPrefs.GetInt("CurrentLevel"));
+        // Moves CurrentLevel on by one (a missing key becomes 0), then reloads the scene.
+        PlayerPrefs.SetInt("CurrentLevel", PlayerPrefs.GetInt("CurrentLevel") + 1);
         Application.LoadLevel(Application.loadedLevel);
         GoogleMobileAdsImplement.Instance.ShowHeyzApp();
 

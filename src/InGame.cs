@@ -213,7 +213,10 @@ public class InGame : MonoBehaviour
     {
 
         if (totalTargetAttacking > 0)
+        {
             totalTargetAttacking = totalTargetAttacking - 1;
+            targetlbl.gameObject.GetComponent<UILabel>().text = totalTargetAttacking.ToString();
+        }
 
 
         // A level already failed (timer set to exactly 0) cannot turn into a win here.

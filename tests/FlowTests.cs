@@ -37,7 +37,7 @@ public class FlowTests
         Assert.Contains("Replay GameOverUIController", Log.ToString());
         Do("click LevelClear Next", "run 0.05");
         Assert.Equal(1, Application.loadedLevel);
-        Assert.Equal("3", Get<UILabel>("TargetLabel").text);
+        Assert.Equal("4", Get<UILabel>("TargetLabel").text);
         Do("click GameOver Home", "run 0.05");
         Assert.Equal(0, Application.loadedLevel);
         Assert.True(Shows("MainMenu"));

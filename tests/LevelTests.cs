@@ -126,6 +126,7 @@ public class LevelTests
 
         Kill(car);
         Assert.Equal(1, Hud.totalTargetAttacking);
+        Assert.Equal("1", Get<UILabel>("TargetLabel").text);
         GameObject next = GameObject.FindWithTag("EnemyFiring");
         Assert.Equal(car.transform.position.x > 8 ? 4 : 13, next.transform.position.x, 0);
         Do("run 3.1");
@@ -154,11 +155,13 @@ public class LevelTests
         Assert.Equal("Game_Win", Get<GoogleAnalyticsV3>("GoogleAnalytics").events.Last().action);
         Assert.True(Get<AudioSource>("WinSound").isPlaying);
 
-        Do("click LevelClear Next", "run 3.6");
+        Do("click LevelClear Replay", "run 3.6");
         Kill(GameObject.FindWithTag("Enemy"));
         Kill(GameObject.FindWithTag("Enemy"));
         Do("run 2.1");
         Assert.True(Shows("LevelClear"));
         Assert.Equal(2, PlayerPrefs.GetInt("LevelCompleted"));
+        Do("click LevelClear Next", "run 0.05");
+        Assert.Equal("3", Get<UILabel>("TargetLabel").text);
     }
 }
