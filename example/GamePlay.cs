@@ -28,7 +28,7 @@ public static class GamePlay
         table.totalAttackingTarget = new[] { 0, 0, 0, 0, 2, 0 };
         table.FrontEnemyAttackers = new[] { 1, 1, 1, 1, 0, 1 };
         table.FrontEnemyAttackers_Timer = new[] { 30, 5, 20, 20, 0, 15 };
-        table.EnemyList = new[] { Counts(1, 0, 0, 0), Counts(1, 1, 0, 0), Counts(1, 1, 1, 0), Counts(1, 1, 1, 1), Counts(1, 0, 0, 0), Counts(2, 1, 1, 1) };
+        table.EnemyList = new[] { Counts(2, 0, 0, 0), Counts(2, 1, 0, 0), Counts(2, 1, 1, 0), Counts(2, 1, 1, 1), Counts(2, 0, 0, 0), Counts(3, 1, 1, 1) };
 
         BoxCollider playerBox = Box("PlayerCar", null, new Vector3(9, CarY, 0), new Vector3(2.5f, 2, 4), "Player");
         GameObject player = playerBox.gameObject;

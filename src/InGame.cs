@@ -63,7 +63,6 @@ public class InGame : MonoBehaviour
         levelController = GameObject.FindGameObjectWithTag("GameManager").GetComponent<LevelsController>();
         playercontroller = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
 
-        Initialize();
         PickUps_btn_ColliderOnOff();
 
         // Levels are numbered from 1, so level N reads element N-1. Every per-level array needs at
@@ -72,6 +71,8 @@ public class InGame : MonoBehaviour
         EnemyTypeB = levelController.EnemyList[LevelManager.Instance.GetCurrentLevel() - 1].BEnemyCount;
         EnemyTypeC = levelController.EnemyList[LevelManager.Instance.GetCurrentLevel() - 1].CEnemyCount;
         EnemyTypeD = levelController.EnemyList[LevelManager.Instance.GetCurrentLevel() - 1].DEnemyCount;
+        // After the counts are read, so that its decrement counts the opening A car.
+        Initialize();
 
         Debug.Log("EnemyCount A = " + EnemyTypeA + "   EnemyType B=" + EnemyTypeB + " EnemyType C=" + EnemyTypeC + " EnemType D=" + EnemyTypeD);
 
@@ -154,7 +155,8 @@ public class InGame : MonoBehaviour
             AnalyticsShow("Failed");
             SoundController.Instance.GameLostPlay();
             carv2controller.dashBoard = false;
-
+            // Marks the level failed, as LevelFailed does, so the next frames do not fail it again.
+            timer = 0;
         }
 
         // Convert.ToInt32 rounds to the nearest integer, with halves to even: 12.6 shows 13 and

@@ -100,7 +100,7 @@ public class LevelManager : MonoBehaviour
 
         // Entry i reads the 1-based key LevelstartCount_(i+1). The stored count must not exceed
         // that entry's Stars length.
-        for (int i = 0; i < levelallstar.Length - 1; i++)
+        for (int i = 0; i < levelallstar.Length; i++)
         {
             for (int j = 0; j < PlayerPrefs.GetInt("LevelstartCount_"+(i + 1)); j++)
             {
@@ -113,7 +113,7 @@ public class LevelManager : MonoBehaviour
 
     public void checkLocksForLevels()
     {
-        for (int i = 0; i < levelallstar.Length - 1; i++)
+        for (int i = 0; i < levelallstar.Length; i++)
         {
             // Entry i is unlocked while i < LevelCompleted. With LevelCompleted 3, entries 0, 1
             // and 2 are unlocked.

@@ -88,6 +88,9 @@ public class PlayerController : MonoBehaviour
         if (enemyPosition == null)
         { 
             SaveEnemyPosition();
+            // With no such car in the scene there is nothing to measure until the next check.
+            if (enemyPosition == null)
+                return;
         }
 
         dist = this.gameObject.transform.position - enemyPosition.transform.position;
@@ -163,9 +166,10 @@ public class PlayerController : MonoBehaviour
     {
 
         // Reads the slider, not PlayerHealth. At or below zero the car explodes and reports one
-        // target down.
-        if (PlayerHealthSlider.GetComponent<UISlider>().value <= 0)
+        // target down, once: as the enemies do, the controller is disabled for its death sequence.
+        if (enabled && PlayerHealthSlider.GetComponent<UISlider>().value <= 0)
         {
+            enabled = false;
             Explosion_Initialize();
             ingame.Update_Total_Target();
         }

@@ -50,15 +50,15 @@ public class TrafficCars : MonoBehaviour {
 
     void TrafficRePosition()
     {
-        // Steers toward the other lane: x of 12 or more heads to 6, otherwise to 12. The Lerp
-        // fraction is deltaTime × speed, e.g. 0.016 × 30 ≈ 0.48, about halfway per call.
+        // Moves into the other lane: x of 12 or more goes to 6, otherwise to 12. It runs once per
+        // collision, so it takes the whole step.
         if (transform.localPosition.x >= 12)
         {
-            transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(6, transform.localPosition.y, transform.localPosition.z), Time.deltaTime * speed);
+            transform.localPosition = new Vector3(6, transform.localPosition.y, transform.localPosition.z);
         }
         else
         {
-            transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(12, transform.localPosition.y, transform.localPosition.z), Time.deltaTime * speed);
+            transform.localPosition = new Vector3(12, transform.localPosition.y, transform.localPosition.z);
         }
     }
 }

@@ -300,7 +300,8 @@ public class UIManager : MonoBehaviour
                 if (PlayerPrefs.GetInt("first_Play", 0) == 0)
                 {
                     OnLevelPlay();
-                    
+                    // The loading screen stays alone: the menu state is not re-applied over it.
+                    return;
                 }
                 else
                 {

@@ -55,7 +55,7 @@ public class FlowTests
         Get<EnemyManager>("GameManager").InitializeEnemyCar(0);
         Engine.Find("EnemyA(Clone)").transform.position = traffic.transform.position;
         Do("run 0.05");
-        Assert.InRange(traffic.transform.position.x, 6, 11);
+        Assert.Equal(6, traffic.transform.position.x);
 
         traffic.rigidbody.velocity = new Vector3(0, 0, 10);
         Engine.Find("PlayerCar").transform.position = traffic.transform.position;

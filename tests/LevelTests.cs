@@ -66,6 +66,8 @@ public class LevelTests
         Assert.Equal(0, Time.timeScale);
         Assert.Equal("Failed", Get<GoogleAnalyticsV3>("GoogleAnalytics").events.Last().action);
         Assert.True(Get<AudioSource>("LostSound").isPlaying);
+        Do("run 1");
+        Assert.Single(Get<GoogleAnalyticsV3>("GoogleAnalytics").events, e => e.action == "Failed");
     }
 
     [Fact]

@@ -137,10 +137,11 @@ public class MenuTests
         Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
         Assert.False(Get<Button>("GamePlayButton").interactable);
         Get<LevelManager>("UI Root").SetLevelStars(1, 2);
+        PlayerPrefs.SetInt("LevelCompleted", 6);
         Application.LoadLevel("MainScene");
         Do("run 0.05");
         Assert.Equal(new[] { true, true, false }, new[] { 1, 2, 3 }.Select(star => Engine.Find("Level1Star" + star).activeSelf));
-        Assert.False(Engine.Find("Level2Lock").activeSelf);
+        Assert.False(Engine.Find("Level2Lock").activeSelf || Engine.Find("Level6Lock").activeSelf);
     }
 
     [Fact]

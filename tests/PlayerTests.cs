@@ -68,6 +68,8 @@ public class PlayerTests
         Assert.Equal(0, PlayerPrefs.GetInt("Armour"));
 
         driver.Update_EnemyHealth(150);
+        driver.Update_EnemyHealth(10);
+        Assert.Equal("1", Get<UILabel>("TargetLabel").text);
         Assert.NotNull(Engine.Find("Explosion(Clone)"));
         Do("run 3.1");
         Assert.Null(Engine.Find("PlayerCar"));
