@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 
 
 using System;
 
-using UnityEngine;
 /// <summary>
 /// Drives the menu. Each button handler sets the state fields below and then re-applies them
 /// through ShowScreen, ShowPopUp and ShowShop, so the state persists between clicks.
