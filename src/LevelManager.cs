@@ -52,7 +52,7 @@ public class LevelManager : MonoBehaviour
             // The scene is searched only until an instance is found, then the result is cached.
             if (_instance == null)
             {
-                _instance = _instance = FindObjectOfType(typeof(LevelManager)) as LevelManager;
+                _instance = FindObjectOfType(typeof(LevelManager)) as LevelManager;
             }
 
             return _instance;

@@ -87,7 +87,7 @@ public class UIManager : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = _instance = FindObjectOfType(typeof(UIManager)) as UIManager;
+                _instance = FindObjectOfType(typeof(UIManager)) as UIManager;
 
             }
             return _instance;
