@@ -149,7 +149,7 @@ public class EnemyController : MonoBehaviour
 	{
 		enemyHealth -= healthReduceRate;
 		// Health 100 maps to slider 1. A 50 hit leaves 0.5, and twenty hits of 5 reach 0.
-		enemyHealthSlider.value = (float)enemyHealth / 100f;
+		enemyHealthSlider.value = enemyHealth / 100f;
 		Check_EnemyHealth();
 	}
 

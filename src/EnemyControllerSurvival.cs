@@ -136,7 +136,7 @@ public class EnemyControllerSurvival : MonoBehaviour
 	public void Update_EnemyHealth(int healthReduceRate)
 	{
 		enemyHealth -= healthReduceRate;
-		enemyHealthSlider.value = (float)enemyHealth / 100f;
+		enemyHealthSlider.value = enemyHealth / 100f;
 		Check_EnemyHealth();
 	}
 

@@ -61,15 +61,12 @@ public class Pickups : MonoBehaviour {
     /// </summary>
     public void SetPickUps(int pickUpsInc)
     {
-        int i = GetPickUps();
-        int a = i + pickUpsInc;
-        PlayerPrefs.SetInt("TotalNumberOfPickUps", a);
+        PlayerPrefs.SetInt("TotalNumberOfPickUps", GetPickUps() + pickUpsInc);
 
     }
 
     public int GetPickUps()
     {
-        int a = PlayerPrefs.GetInt("TotalNumberOfPickUps",0);
-        return a;
+        return PlayerPrefs.GetInt("TotalNumberOfPickUps",0);
     }
 }
