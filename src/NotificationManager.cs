@@ -6,18 +6,18 @@ public class NotificationManager : MonoBehaviour
      DateTime currentDate;
      DateTime oldDate;
      TimeSpan difference;
-     long temp;
+     long savedTime;
 
     /// <summary>
     /// Static, so it outlives scene loads; later copies destroy themselves.
     /// </summary>
-    static bool Obj = false;
+    static bool instanceKept = false;
     void Awake()
     {
-        if (!Obj)
+        if (!instanceKept)
         {
             DontDestroyOnLoad(this.gameObject);
-            Obj = true;
+            instanceKept = true;
         }
         else
         {
@@ -29,8 +29,8 @@ public class NotificationManager : MonoBehaviour
     void Start()
     {
         currentDate = System.DateTime.Now;
-        temp = Convert.ToInt64(PlayerPrefs.GetString("sysString", "0"));
-        DateTime oldDate = DateTime.FromBinary(temp);
+        savedTime = Convert.ToInt64(PlayerPrefs.GetString("sysString", "0"));
+        DateTime oldDate = DateTime.FromBinary(savedTime);
 
         print("oldDate: " + oldDate);
         difference = currentDate.Subtract(oldDate);

@@ -17,7 +17,7 @@ static class Play
     public static void Start()
     {
         Engine.Reset();
-        typeof(NotificationManager).GetField("Obj", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        typeof(NotificationManager).GetField("instanceKept", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         LocalNotification.pending.Clear();
         GoogleMobileAdsImplement.Instance.requests.Clear();
         Console.SetError(Log = new StringWriter());
