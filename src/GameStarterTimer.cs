@@ -7,7 +7,7 @@ public class GameStarterTimer : MonoBehaviour {
 	int remainingTime;
 	EnemyManager enemymanager;
 	LevelsController levelcontroller;
-	int LevelCounter,frontEnemyCount;
+	int frontEnemyTimer,frontEnemyCount;
 	public GameObject playerCar;
 	public GameObject firebtn;
 	public GameObject rocketbtn;
@@ -32,9 +32,9 @@ public class GameStarterTimer : MonoBehaviour {
 		timer_start=true;
 		enemymanager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<EnemyManager>();
 		levelcontroller = GameObject.FindGameObjectWithTag("GameManager").GetComponent<LevelsController>();
-		// Both lookups are indexed by the selected level. LevelCounter is the delay in seconds
+		// Both lookups are indexed by the selected level. frontEnemyTimer is the delay in seconds
 		// before the front attacker spawns.
-		LevelCounter = levelcontroller.FrontEnemyAttackers_Timer[Singleton<GameController>.Instance.SelectedLevel];
+		frontEnemyTimer = levelcontroller.FrontEnemyAttackers_Timer[Singleton<GameController>.Instance.SelectedLevel];
 		frontEnemyCount = levelcontroller.FrontEnemyAttackers[Singleton<GameController>.Instance.SelectedLevel];
 	}
         
@@ -58,7 +58,7 @@ public class GameStarterTimer : MonoBehaviour {
 					enemymanager.InitializeEnemyCar(0);
 					gameObject.SetActive (false);
 				// The int delay is widened to float seconds.
-				Invoke("InitFronEnemy", LevelCounter);
+				Invoke("InitFronEnemy", frontEnemyTimer);
 			}
 		}
 	}

@@ -18,7 +18,7 @@ public class TrafficCars : MonoBehaviour {
         transform.Translate(0, 0, Time.deltaTime * speed);
 	}
 
-    void PlayerDistanceCheck()
+    void RegainSpeed()
     {
         // After a player hit, speed climbs by 1 each second until it equals the starting speed
         // again, then the repeat stops.
@@ -28,7 +28,7 @@ public class TrafficCars : MonoBehaviour {
         }
         else
         {
-            CancelInvoke("PlayerDistanceCheck");
+            CancelInvoke("RegainSpeed");
         }
 
     }
@@ -44,7 +44,7 @@ public class TrafficCars : MonoBehaviour {
             // Pushes back against current motion, 500 times the velocity.
             Vector3 force = -rigidbody.velocity * 500;
             rigidbody.AddForce(force);
-            InvokeRepeating("PlayerDistanceCheck", 0, 1);
+            InvokeRepeating("RegainSpeed", 0, 1);
         }
     }
 
