@@ -31,13 +31,13 @@ public class EnemyManager : MonoBehaviour {
 			Debug.Log("Enemy Attacking Generat3ed");
 			// Range(1,10) gives 1 to 9. Odd values 1 to 7 have probability 4/9, even values 2 to 8
 			// have 4/9, and 9 has 1/9.
-			int temp = UnityEngine.Random.Range(1, 10);
-			if (temp == 1 || temp == 3 || temp == 5 || temp == 7)
+			int roll = UnityEngine.Random.Range(1, 10);
+			if (roll == 1 || roll == 3 || roll == 5 || roll == 7)
 			{
 				attackerobj.transform.localPosition = new Vector3(9, -14.4f, PlayerCar.transform.position.z - 170);
 
 			}
-			else if (temp == 2 || temp == 4 || temp == 6 || temp == 8)
+			else if (roll == 2 || roll == 4 || roll == 6 || roll == 8)
 			{
 				attackerobj.transform.localPosition = new Vector3(9, -14.4f, PlayerCar.transform.position.z - 170);
 
@@ -58,14 +58,14 @@ public class EnemyManager : MonoBehaviour {
 			// spawns are 100 behind.
 			if (lastCarDiePosition == null)
 			{
-				int temp = UnityEngine.Random.Range(1, 10);
-				if (temp == 1 || temp == 3 || temp == 5 || temp == 7)
+				int roll = UnityEngine.Random.Range(1, 10);
+				if (roll == 1 || roll == 3 || roll == 5 || roll == 7)
 				{
 					// With the 4/9, 4/9, 1/9 split, x is 14, 3 and 6 respectively.
 					obj.transform.localPosition = new Vector3(14, -14.59f, PlayerCar.transform.position.z - 170);
 
 				}
-				else if (temp == 2 || temp == 4 || temp == 6 || temp == 8)
+				else if (roll == 2 || roll == 4 || roll == 6 || roll == 8)
 				{
 					obj.transform.localPosition = new Vector3(3, -14.59f, PlayerCar.transform.position.z - 170);
 
@@ -77,13 +77,13 @@ public class EnemyManager : MonoBehaviour {
 			}
 			else
 			{
-				int temp = UnityEngine.Random.Range(1, 10);
-				if (temp == 1 || temp == 3 || temp == 5 || temp == 7)
+				int roll = UnityEngine.Random.Range(1, 10);
+				if (roll == 1 || roll == 3 || roll == 5 || roll == 7)
 				{
 					obj.transform.localPosition = new Vector3(14, -14.59f, PlayerCar.transform.position.z - 100);
 
 				}
-				else if (temp == 2 || temp == 4 || temp == 6 || temp == 8)
+				else if (roll == 2 || roll == 4 || roll == 6 || roll == 8)
 				{
 					obj.transform.localPosition = new Vector3(3, -14.59f, PlayerCar.transform.position.z - 100);
 
@@ -109,16 +109,16 @@ public class EnemyManager : MonoBehaviour {
 
 			if(lastCarDiePosition == null)
             {
-				int temp = UnityEngine.Random.Range(1, 10);
+				int roll = UnityEngine.Random.Range(1, 10);
 				Debug.Log("Enemy Manager Position not null =" + PlayerCar.transform.position);
 
-				if (temp == 1 || temp == 3 || temp == 5 || temp == 7)
+				if (roll == 1 || roll == 3 || roll == 5 || roll == 7)
 				{
 					// z 60 is absolute and not relative to the player.
 					obj.transform.localPosition = new Vector3(PlayerCar.transform.position.x, -14.17854f, 60);
 
 				}
-				else if (temp == 2 || temp == 4 || temp == 6 || temp == 8)
+				else if (roll == 2 || roll == 4 || roll == 6 || roll == 8)
 				{
 					obj.transform.localPosition = new Vector3(PlayerCar.transform.position.x, -14.17854f, 60);
 
