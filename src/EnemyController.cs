@@ -18,7 +18,7 @@ public class EnemyController : MonoBehaviour
 	float enemyHealth=100;
 	public int rocketDamageVal=50,bulletDamageVal=5;
 	public float speed = 100.0f;
-	GameObject obj;
+	GameObject explosionobj;
 	GameObject fireobj;
 	private float AngleOffset = 1f;
 	// Use this for initialization
@@ -214,14 +214,14 @@ public class EnemyController : MonoBehaviour
 	/// </summary>
 	void Explosion_Initialize()
 	{
-		obj = Instantiate(explosion_prefab, this.gameObject.transform.position, Quaternion.identity) as GameObject;
-		obj.transform.localPosition = this.gameObject.transform.localPosition;
+		explosionobj = Instantiate(explosion_prefab, this.gameObject.transform.position, Quaternion.identity) as GameObject;
+		explosionobj.transform.localPosition = this.gameObject.transform.localPosition;
 		Invoke("Destroy_Explosion",2.0f);
 	}
 
 	void Destroy_Explosion()
 	{
-		Destroy(obj);
+		Destroy(explosionobj);
 		Fire_Initialize();
 	}
 	void Fire_Initialize()

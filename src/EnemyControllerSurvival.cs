@@ -15,7 +15,7 @@ public class EnemyControllerSurvival : MonoBehaviour
 	public float enemyHealth=100;
 	public int rocketDamageVal=50,bulletDamageVal=5;
 	public float speed = 100.0f;
-	GameObject obj;
+	GameObject explosionobj;
 	GameObject fireobj;
 	Vector3 Target;
 	int DistanceOffset = 100;
@@ -203,14 +203,14 @@ public class EnemyControllerSurvival : MonoBehaviour
 
 	void Explosion_Initialize()
 	{
-		obj = Instantiate(explosion_prefab, this.gameObject.transform.position, Quaternion.identity) as GameObject;
-		obj.transform.localPosition = this.gameObject.transform.localPosition;
+		explosionobj = Instantiate(explosion_prefab, this.gameObject.transform.position, Quaternion.identity) as GameObject;
+		explosionobj.transform.localPosition = this.gameObject.transform.localPosition;
 		Invoke("Destroy_Explosion",2.0f);
 	}
 
 	void Destroy_Explosion()
 	{
-		Destroy(obj);
+		Destroy(explosionobj);
 		Fire_Initialize();
 	}
 	void Fire_Initialize()

@@ -19,7 +19,7 @@ public class PlayerController : MonoBehaviour
     public GameObject fire_prefab;
     
     private Vector3 dist;
-    private GameObject obj;
+    private GameObject explosionobj;
     private GameObject fireobj;
 
     public float PlayerHealth = 100;
@@ -145,7 +145,7 @@ public class PlayerController : MonoBehaviour
         // negative argument heals.
         PlayerHealth = PlayerHealth - healthReduceRate;
         PlayerHealthSlider.GetComponent<UISlider>().value = PlayerHealth / 100;
-        Check_EnemyHealth();
+        Check_PlayerHealth();
 
     }
 
@@ -162,7 +162,7 @@ public class PlayerController : MonoBehaviour
         Update_EnemyHealth(-50);
     }
 
-    void Check_EnemyHealth()
+    void Check_PlayerHealth()
     {
 
         // Reads the slider, not PlayerHealth. At or below zero the car explodes and reports one
@@ -181,14 +181,14 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     void Explosion_Initialize()
     {
-        obj = Instantiate(explosion_prefab, this.gameObject.transform.position, Quaternion.identity) as GameObject;
-        obj.transform.localPosition = this.gameObject.transform.localPosition;
+        explosionobj = Instantiate(explosion_prefab, this.gameObject.transform.position, Quaternion.identity) as GameObject;
+        explosionobj.transform.localPosition = this.gameObject.transform.localPosition;
 
         Invoke("Destroy_Explosion", 2);
     }
     void Destroy_Explosion()
     {
-        Destroy(obj);
+        Destroy(explosionobj);
         Fire_Initialize();
     }
 
