@@ -330,9 +330,9 @@ public class LevelManager : MonoBehaviour
     }
     
     // For setting current level
-    public void SetCurrentLevel(int i)
+    public void SetCurrentLevel(int level)
     {
-        Level = i;
+        Level = level;
         PlayerPrefs.SetInt("CurrentLevel", Level);
     }
 

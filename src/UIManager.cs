@@ -148,32 +148,32 @@ public class UIManager : MonoBehaviour
     /// <summary>
     /// Each branch hides every screen first, so at most one screen stays active.
     /// </summary>
-    public void ShowScreen(CurrentScreen a)
+    public void ShowScreen(CurrentScreen screen)
     {
 
-        if (a == CurrentScreen.MainMenu)
+        if (screen == CurrentScreen.MainMenu)
         {
             HideAllScreens();
             MainMenu.SetActive(true);
 
         }
-        else if (a == CurrentScreen.Shop)
+        else if (screen == CurrentScreen.Shop)
         {
             HideAllScreens();
             Shop.SetActive(true);
         }
 
-        else if (a == CurrentScreen.LevelSelection)
+        else if (screen == CurrentScreen.LevelSelection)
         {
             HideAllScreens();
             LevelSelection.SetActive(true);
         }
-        else if (a == CurrentScreen.LevelTypes)
+        else if (screen == CurrentScreen.LevelTypes)
         {
             HideAllScreens();
             LevelTypes.SetActive(true);
         }
-        else if (a == CurrentScreen.Setting)
+        else if (screen == CurrentScreen.Setting)
         {
             HideAllScreens();
             Settings.SetActive(true);
@@ -184,26 +184,26 @@ public class UIManager : MonoBehaviour
     /// <summary>
     /// PopUps.none closes all popups.
     /// </summary>
-    public void ShowPopUp(PopUps a)
+    public void ShowPopUp(PopUps popUp)
     {
-        if (a == PopUps.Exit)
+        if (popUp == PopUps.Exit)
         {
             HideAllPopUps();
             Exit.SetActive(true);
 
         }
-        else if (a == PopUps.Warning)
+        else if (popUp == PopUps.Warning)
         {
             HideAllPopUps();
             Warning.SetActive(true);
         }
 
-        else if (a == PopUps.WatchingVideo)
+        else if (popUp == PopUps.WatchingVideo)
         {
             HideAllPopUps();
             WatchingVideos.SetActive(true);
         }
-        else if (a == PopUps.none)
+        else if (popUp == PopUps.none)
         {
             HideAllPopUps();
 
@@ -213,27 +213,27 @@ public class UIManager : MonoBehaviour
     /// <summary>
     /// ShopType.none, or any unmatched value, only hides the shop sub-panels.
     /// </summary>
-    public void ShowShop(ShopType a)
+    public void ShowShop(ShopType shop)
     {
-        if (a == ShopType.Armour)
+        if (shop == ShopType.Armour)
         {
             HideShopScreen();
             Armour.SetActive(true);
 
         }
-        else if (a == ShopType.CoinScreen)
+        else if (shop == ShopType.CoinScreen)
         {
             HideShopScreen();
             CoinScreen.SetActive(true);
 
         }
-        else if (a == ShopType.AirStrike)
+        else if (shop == ShopType.AirStrike)
         {
             HideShopScreen();
             AirStrike.SetActive(true);
 
         }
-        else if (a == ShopType.MediKits)
+        else if (shop == ShopType.MediKits)
         {
             HideShopScreen();
             MediKits.SetActive(true);
