@@ -67,7 +67,9 @@ public class LevelTests
         Assert.Equal("Failed", Get<GoogleAnalyticsV3>("GoogleAnalytics").events.Last().action);
         Assert.True(Get<AudioSource>("LostSound").isPlaying);
         Do("run 1");
-        Assert.Single(Get<GoogleAnalyticsV3>("GoogleAnalytics").events, e => e.action == "Failed");
+        GoogleAnalyticsV3 analytics = Get<GoogleAnalyticsV3>("GoogleAnalytics");
+        Do("click GameOver Replay", "run 0.05");
+        Assert.Single(analytics.events, e => e.action == "Failed");
     }
 
     [Fact]
